@@ -55,12 +55,14 @@ namespace EncoreInstanceSAPWebService
                 {
                     context = listener.GetContext();
                 }
-                catch (Exception) when (!listener.IsListening)
+                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException)
                 {
                     return;
                 }
                 using (HttpListenerResponse response = context.Response)
                 {
+                    // Each connection is closed after its answer, so none outlives a stopped service.
+                    response.KeepAlive = false;
                     Byte[] body = Handle(context.Request, response);
                     response.OutputStream.Write(body, 0, body.Length);
                 }
