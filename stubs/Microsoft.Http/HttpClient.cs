@@ -44,12 +44,9 @@ namespace Microsoft.Http
 
         private HttpResponseMessage Send(HttpRequestMessage request)
         {
-            HttpWebRequestTransportStage stage = (Stages.Count > 0) ?
-                Stages[Stages.Count - 1] :
-                new HttpWebRequestTransportStage { Settings = TransportSettings };
             HttpResponseMessage response;
             Object state;
-            stage.ProcessRequestAndTryGetResponse(request, out response, out state);
+            Stages[Stages.Count - 1].ProcessRequestAndTryGetResponse(request, out response, out state);
             return response;
         }
     }
