@@ -97,6 +97,11 @@ namespace Encore.Service.Clients
                 if (key == null ||
                     (response != null && response.StatusCode == HttpStatusCode.Unauthorized))
                 {
+                    // The 401 answer is released before the request is sent again.
+                    if (response != null)
+                    {
+                        response.Dispose();
+                    }
                     key = EncoreAuthenticationProvider.Authenticate(identity.Name, identity.PasswordHash);
                     if (authenticationKeyRepository != null)
                     {
